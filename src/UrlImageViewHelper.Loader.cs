@@ -13,6 +13,21 @@ namespace Ralvaria
 		public abstract class Loader : global::Java.Lang.Object, IUrlDownloaderUrlDownloaderCallback {
 
 			protected Loader (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+
+			internal static new IntPtr java_class_handle;
+			internal static new IntPtr class_ref {
+				get {
+					return JNIEnv.FindClass ("com/elvavan/urlimageviewhelper/UrlImageViewHelper$Loader", ref java_class_handle);
+				}
+			}
+
+			protected override IntPtr ThresholdClass {
+				get { return class_ref; }
+			}
+
+			protected override global::System.Type ThresholdType {
+				get { return typeof (Loader); }
+			}
 			
 			static Delegate cb_onDownloadComplete_Lcom_elvavan_urlimageviewhelper_UrlDownloader_Ljava_io_InputStream_Ljava_lang_String_;
 #pragma warning disable 0169
