@@ -11,7 +11,7 @@ import org.apache.http.NameValuePair;
 /** http and https urls; follows redirects (also between http and https); any final status but 200 is a failure. */
 public class HttpUrlDownloader implements UrlDownloader {
     private static final int MAX_REDIRECTS = 10;
-    private UrlImageViewHelper.RequestPropertiesCallback requestPropertiesCallback;
+    private volatile UrlImageViewHelper.RequestPropertiesCallback requestPropertiesCallback;
 
     public HttpUrlDownloader() {}
 

@@ -1,0 +1,39 @@
+using System;
+using System.Linq;
+using System.Threading;
+using Android.Graphics;
+using Android.Widget;
+using Ralvaria;
+
+// The host's part: one ImageView per URL on the command line, each loaded with a C# callback.
+class Program : Java.Lang.Object, IUrlImageViewCallback
+{
+	readonly ManualResetEventSlim heard = new ();
+	string line;
+
+	public void OnLoaded (ImageView view, Bitmap bitmap, string url, bool fromCache)
+	{
+		line = bitmap == null
+			? url + ": did not load"
+			: string.Format ("{0}: {1}x{2}, {3}", url, bitmap.Width, bitmap.Height, fromCache ? "from cache" : "fetched");
+		heard.Set ();
+	}
+
+	static int Main (string[] urls)
+	{
+		if (urls.Length == 0) {
+			Console.Error.WriteLine ("usage: dotnet run --project example -- URL...");
+			return 2;
+		}
+		var loads = urls.Select (url => {
+			var load = new Program ();
+			UrlImageViewHelper.SetUrlDrawable (new ImageView (Android.App.Application.Context), url, load);
+			return load;
+		}).ToList ();
+		foreach (var load in loads) {
+			load.heard.Wait ();
+			Console.WriteLine (load.line);
+		}
+		return 0;
+	}
+}
