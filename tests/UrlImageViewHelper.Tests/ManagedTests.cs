@@ -44,6 +44,7 @@ namespace UrlImageViewHelperTests
 		class MemoryDownloader : Java.Lang.Object, IUrlDownloader
 		{
 			public object Callback;
+			public Exception Error;
 
 			public bool AllowCache ()
 			{
@@ -59,7 +60,11 @@ namespace UrlImageViewHelperTests
 			{
 				Callback = callback;
 				new Thread (() => {
-					callback.OnDownloadComplete (this, new MemoryStream (Device.Png (int.Parse (url.Substring (7)), 1)), null);
+					try {
+						callback.OnDownloadComplete (this, new MemoryStream (Device.Png (int.Parse (url.Substring (7)), 1)), null);
+					} catch (Exception e) {
+						Error = e;
+					}
 					completion.Run ();
 				}).Start ();
 			}
@@ -135,8 +140,13 @@ namespace UrlImageViewHelperTests
 			UrlImageViewHelper.Downloaders.Insert (0, downloader);
 			try {
 				Assert.Same (downloader, UrlImageViewHelper.Downloaders[0]);
-				Device.ShowsImage ("memory:32", 32);
+				var view = new ImageView (Device.Context);
+				var loaded = new Loaded ();
+				UrlImageViewHelper.SetUrlDrawable (view, "memory:32", loaded);
+				Assert.Equal (32, loaded.Next ().Bitmap?.Width);
+				Assert.Null (downloader.Error);
 				Assert.IsAssignableFrom<UrlImageViewHelper.Loader> (downloader.Callback);
+				Assert.IsType<UrlImageViewHelper.ZombieDrawable> (view.Drawable);
 			} finally {
 				UrlImageViewHelper.Downloaders.RemoveAt (0);
 			}
