@@ -1,11 +1,10 @@
 using System;
-using System.Linq;
 using System.Threading;
 using Android.Graphics;
 using Android.Widget;
 using Ralvaria;
 
-// The host's part: one ImageView per URL on the command line, each loaded with a C# callback.
+// The host's part: one ImageView per URL on the command line, loaded in turn with a C# callback.
 class Program : Java.Lang.Object, IUrlImageViewCallback
 {
 	readonly ManualResetEventSlim heard = new ();
@@ -25,12 +24,9 @@ class Program : Java.Lang.Object, IUrlImageViewCallback
 			Console.Error.WriteLine ("usage: dotnet run --project example -- URL...");
 			return 2;
 		}
-		var loads = urls.Select (url => {
+		foreach (string url in urls) {
 			var load = new Program ();
 			UrlImageViewHelper.SetUrlDrawable (new ImageView (Android.App.Application.Context), url, load);
-			return load;
-		}).ToList ();
-		foreach (var load in loads) {
 			load.heard.Wait ();
 			Console.WriteLine (load.line);
 		}
