@@ -22,7 +22,9 @@ namespace UrlImageViewHelperTests
 			string url = server.Add (40, 30);
 			server.Gate.Reset ();
 			var view = new ImageView (Device.Context);
-			UrlImageViewHelper.SetUrlDrawable (view, url, Device.PlaceholderId);
+			var placeholder = new ImageView (Device.Context);
+			UrlImageViewHelper.SetUrlDrawable (placeholder, null, Device.PlaceholderId);
+			UrlImageViewHelper.SetUrlDrawable (view, url, placeholder.Drawable);
 			Assert.True (Device.ShowsPlaceholder (view));
 			server.Gate.Set ();
 			Device.WaitUntil (() => view.Drawable is UrlImageViewHelper.ZombieDrawable);
@@ -34,13 +36,7 @@ namespace UrlImageViewHelperTests
 		public void SetUrlDrawable_File_ShowsImageWithoutCacheFile ()
 		{
 			string path = Device.Place (Device.Unique ("files/") + ".png", Device.Png (12, 9));
-			var view = new ImageView (Device.Context);
-			var placeholder = new ImageView (Device.Context);
-			UrlImageViewHelper.SetUrlDrawable (placeholder, null, Device.PlaceholderId);
-			UrlImageViewHelper.SetUrlDrawable (view, "file://" + path, placeholder.Drawable);
-			Assert.True (Device.ShowsPlaceholder (view));
-			Device.WaitUntil (() => view.Drawable is UrlImageViewHelper.ZombieDrawable);
-			Assert.Equal (12, Device.Shown (view).Width);
+			Device.ShowsImage ("file://" + path, 12);
 			Assert.False (File.Exists (Device.CacheFile ("file://" + path)));
 		}
 
