@@ -153,7 +153,11 @@ namespace UrlImageViewHelperTests
 			Assert.True (Device.ShowsPlaceholder (missing));
 
 			var empty = new ImageView (Device.Context);
-			UrlImageViewHelper.SetUrlDrawable (empty, "", Device.PlaceholderId);
+			var heard = new Loaded ();
+			UrlImageViewHelper.SetUrlDrawable (empty, "", Device.PlaceholderId, heard);
+			call = heard.Next ();
+			Assert.Null (call.Bitmap);
+			Assert.False (call.FromCache);
 			Assert.True (Device.ShowsPlaceholder (empty));
 			Assert.Equal (0, UrlImageViewHelper.PendingDownloads);
 		}

@@ -318,6 +318,8 @@ public final class UrlImageViewHelper {
         if (url == null || url.length() == 0) {
             if (view != null)
                 show(view, null, placeholder);
+            if (callback != null)
+                callback.onLoaded(view, null, url, false);
             return;
         }
         ZombieDrawable zombie = inMemory(context, url);
