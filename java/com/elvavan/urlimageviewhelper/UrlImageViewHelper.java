@@ -25,7 +25,10 @@ import java.security.MessageDigest;
 import java.security.NoSuchAlgorithmException;
 import java.util.ArrayList;
 import java.util.Arrays;
+import java.util.Collections;
+import java.util.HashSet;
 import java.util.Hashtable;
+import java.util.Set;
 import java.util.WeakHashMap;
 import java.util.concurrent.Callable;
 import java.util.concurrent.ExecutorService;
@@ -142,6 +145,8 @@ public final class UrlImageViewHelper {
     private static final WeakHashMap<ImageView, Request> viewRequests = new WeakHashMap<ImageView, Request>();
     private static volatile boolean useBitmapScaling = true;
     private static volatile Context appContext;
+    // urls removed before any context told the helper its cache folder: their files go at their next fetch
+    private static final Set<String> removedUnseen = Collections.synchronizedSet(new HashSet<String>());
 
     public UrlImageViewHelper() {}
 
@@ -259,6 +264,8 @@ public final class UrlImageViewHelper {
         Context context = appContext;
         if (context != null)
             new File(context.getCacheDir(), getFilenameForUrl(url)).delete();
+        else
+            removedUnseen.add(url);
         return bitmap;
     }
 
@@ -374,6 +381,8 @@ public final class UrlImageViewHelper {
     private static void fetch(final Context context, final String url, long cacheDuration) {
         final String filename = new File(context.getCacheDir(), getFilenameForUrl(url)).getAbsolutePath();
         File file = new File(filename);
+        if (removedUnseen.remove(url))
+            file.delete();
         if (file.isFile() && (cacheDuration >= CACHE_DURATION_INFINITE || System.currentTimeMillis() - file.lastModified() < cacheDuration)) {
             Bitmap bitmap = decode(context, filename, null);
             if (bitmap != null) {
