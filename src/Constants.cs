@@ -17,7 +17,7 @@ namespace Ralvaria
 
     // Metadata.xml XPath field reference: path="/api/package[@name='com.elvavan.urlimageviewhelper']/class[@name='Constants']/field[@name='LOG_ENABLED']"
     [Register ("LOG_ENABLED")]
-    public const bool LogEnabled = (bool) false;
+    public const bool LogEnabled = false;
 
     /// <summary>
     /// Internal, so the type cannot be instantiated or subclassed outside this assembly; it only
