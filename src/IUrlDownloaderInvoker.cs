@@ -66,7 +66,7 @@ namespace Ralvaria
 		{
 			if (id_allowCache == IntPtr.Zero)
 				id_allowCache = JNIEnv.GetMethodID (class_ref, "allowCache", "()Z");
-			return JNIEnv.CallBooleanMethod (((global::Java.Lang.Object) this).Handle, id_allowCache);
+			return JNIEnv.CallBooleanMethod (Handle, id_allowCache);
 		}
 
 		static Delegate cb_canDownloadUrl_Ljava_lang_String_;
@@ -92,7 +92,7 @@ namespace Ralvaria
 			if (id_canDownloadUrl_Ljava_lang_String_ == IntPtr.Zero)
 				id_canDownloadUrl_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "canDownloadUrl", "(Ljava/lang/String;)Z");
 			IntPtr native_p0 = JNIEnv.NewString (p0);
-			bool __ret = JNIEnv.CallBooleanMethod (((global::Java.Lang.Object) this).Handle, id_canDownloadUrl_Ljava_lang_String_, new JValue (native_p0));
+			bool __ret = JNIEnv.CallBooleanMethod (Handle, id_canDownloadUrl_Ljava_lang_String_, new JValue (native_p0));
 			JNIEnv.DeleteLocalRef (native_p0);
 			return __ret;
 		}
@@ -125,7 +125,7 @@ namespace Ralvaria
 				id_download_Landroid_content_Context_Ljava_lang_String_Ljava_lang_String_Lcom_elvavan_urlimageviewhelper_UrlDownloader_UrlDownloaderCallback_Ljava_lang_Runnable_ = JNIEnv.GetMethodID (class_ref, "download", "(Landroid/content/Context;Ljava/lang/String;Ljava/lang/String;Lcom/elvavan/urlimageviewhelper/UrlDownloader$UrlDownloaderCallback;Ljava/lang/Runnable;)V");
 			IntPtr native_p1 = JNIEnv.NewString (p1);
 			IntPtr native_p2 = JNIEnv.NewString (p2);
-			JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_download_Landroid_content_Context_Ljava_lang_String_Ljava_lang_String_Lcom_elvavan_urlimageviewhelper_UrlDownloader_UrlDownloaderCallback_Ljava_lang_Runnable_, new JValue (p0), new JValue (native_p1), new JValue (native_p2), new JValue (p3), new JValue (p4));
+			JNIEnv.CallVoidMethod (Handle, id_download_Landroid_content_Context_Ljava_lang_String_Ljava_lang_String_Lcom_elvavan_urlimageviewhelper_UrlDownloader_UrlDownloaderCallback_Ljava_lang_Runnable_, new JValue (p0), new JValue (native_p1), new JValue (native_p2), new JValue (p3), new JValue (p4));
 			JNIEnv.DeleteLocalRef (native_p1);
 			JNIEnv.DeleteLocalRef (native_p2);
 		}

@@ -103,7 +103,7 @@ namespace Ralvaria
 			// call. The stream itself is not closed here.
 			IntPtr native_p1 = InputStreamAdapter.ToLocalJniHandle (p1);
 			IntPtr native_p2 = JNIEnv.NewString (p2);
-			JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_onDownloadComplete_Lcom_elvavan_urlimageviewhelper_UrlDownloader_Ljava_io_InputStream_Ljava_lang_String_, new JValue (p0), new JValue (native_p1), new JValue (native_p2));
+			JNIEnv.CallVoidMethod (Handle, id_onDownloadComplete_Lcom_elvavan_urlimageviewhelper_UrlDownloader_Ljava_io_InputStream_Ljava_lang_String_, new JValue (p0), new JValue (native_p1), new JValue (native_p2));
 			JNIEnv.DeleteLocalRef (native_p1);
 			JNIEnv.DeleteLocalRef (native_p2);
 		}

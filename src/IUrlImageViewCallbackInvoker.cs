@@ -70,7 +70,7 @@ namespace Ralvaria
 			if (id_onLoaded_Landroid_widget_ImageView_Landroid_graphics_Bitmap_Ljava_lang_String_Z == IntPtr.Zero)
 				id_onLoaded_Landroid_widget_ImageView_Landroid_graphics_Bitmap_Ljava_lang_String_Z = JNIEnv.GetMethodID (class_ref, "onLoaded", "(Landroid/widget/ImageView;Landroid/graphics/Bitmap;Ljava/lang/String;Z)V");
 			IntPtr native_p2 = JNIEnv.NewString (p2);
-			JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_onLoaded_Landroid_widget_ImageView_Landroid_graphics_Bitmap_Ljava_lang_String_Z, new JValue (p0), new JValue (p1), new JValue (native_p2), new JValue (p3));
+			JNIEnv.CallVoidMethod (Handle, id_onLoaded_Landroid_widget_ImageView_Landroid_graphics_Bitmap_Ljava_lang_String_Z, new JValue (p0), new JValue (p1), new JValue (native_p2), new JValue (p3));
 			JNIEnv.DeleteLocalRef (native_p2);
 		}
 	}
