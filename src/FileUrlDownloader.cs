@@ -118,8 +118,7 @@ namespace Ralvaria {
 		{
 			global::Ralvaria.FileUrlDownloader __this = global::Java.Lang.Object.GetObject<global::Ralvaria.FileUrlDownloader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-			bool __ret = __this.CanDownloadUrl (p0);
-			return __ret;
+			return __this.CanDownloadUrl (p0);
 		}
 #pragma warning restore 0169
 

@@ -209,8 +209,7 @@ namespace Ralvaria
         {
             Ralvaria.HttpUrlDownloader __this = global::Java.Lang.Object.GetObject<Ralvaria.HttpUrlDownloader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-            bool __ret = __this.CanDownloadUrl (p0);
-            return __ret;
+            return __this.CanDownloadUrl (p0);
         }
 #pragma warning restore 169
 

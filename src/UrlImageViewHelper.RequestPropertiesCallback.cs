@@ -91,8 +91,7 @@ namespace Ralvaria
 				string p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer);
 				// ToLocalJniHandle returns a new local reference that Java receives as the return
 				// value. A null list from the implementation becomes a null handle.
-				IntPtr __ret = JavaList<global::Org.Apache.Http.INameValuePair>.ToLocalJniHandle (__this.GetHeadersForRequest (p0, p1));
-				return __ret;
+				return JavaList<global::Org.Apache.Http.INameValuePair>.ToLocalJniHandle (__this.GetHeadersForRequest (p0, p1));
 			}
 #pragma warning restore 0169
 		

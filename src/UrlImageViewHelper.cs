@@ -218,12 +218,9 @@ namespace Ralvaria
 			int __ret = JNIEnv.CallStaticIntMethod  (class_ref, id_copyStream_Ljava_io_InputStream_Ljava_io_OutputStream_, new JValue (native_p0), new JValue (native_p1));
 			JNIEnv.DeleteLocalRef (native_p0);
 			JNIEnv.DeleteLocalRef (native_p1);
-			// The result is copied before the KeepAlive calls, so both streams stay reachable
-			// until the Java work has finished.
-			int __rsval = __ret;
 			GC.KeepAlive (p0);
 			GC.KeepAlive (p1);
-			return __rsval;
+			return __ret;
 		}
 
 		static IntPtr id_getCachedBitmap_Ljava_lang_String_;

@@ -189,8 +189,7 @@ namespace Ralvaria {
 		{
 			global::Ralvaria.AssetUrlDownloader __this = global::Java.Lang.Object.GetObject<global::Ralvaria.AssetUrlDownloader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-			bool __ret = __this.CanDownloadUrl (p0);
-			return __ret;
+			return __this.CanDownloadUrl (p0);
 		}
 #pragma warning restore 0169
 
