@@ -18,11 +18,10 @@ namespace Ralvaria
 		public const int CacheDurationFourDays = 345600000;
 
 		/// <summary>
-		/// Equals int.MaxValue, so it is the largest cache lifetime an int can hold, about 24.8
-		/// days in milliseconds.
+		/// The largest cache lifetime an int can hold, about 24.8 days in milliseconds.
 		/// </summary>
 		[Register ("CACHE_DURATION_INFINITE")]
-		public const int CacheDurationInfinite = 2147483647;
+		public const int CacheDurationInfinite = int.MaxValue;
 
 		/// <summary>
 		/// One day in milliseconds: 24 × 60 × 60 × 1000 = 86,400,000. The other day constants are
