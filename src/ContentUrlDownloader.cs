@@ -45,27 +45,24 @@ namespace Ralvaria {
 			if (Handle != IntPtr.Zero)
 				return;
 
-			try {
-				// A managed subclass must instantiate its own Java counterpart, found from
-				// GetType(). Otherwise Java would hold a plain ContentUrlDownloader, and Java-side
-				// calls would never reach the managed overrides.
-				if (GetType () != typeof (ContentUrlDownloader)) {
-					SetHandle (
-							JNIEnv.StartCreateInstance (GetType (), "()V"),
-							JniHandleOwnership.TransferLocalRef);
-					JNIEnv.FinishCreateInstance (Handle, "()V");
-					return;
-				}
-				// The constructor ID is looked up once and cached. A zero ID means it has not been
-				// looked up yet.
-				if (id_ctor == IntPtr.Zero)
-					id_ctor = JNIEnv.GetMethodID (class_ref, "<init>", "()V");
+			// A managed subclass must instantiate its own Java counterpart, found from
+			// GetType(). Otherwise Java would hold a plain ContentUrlDownloader, and Java-side
+			// calls would never reach the managed overrides.
+			if (GetType () != typeof (ContentUrlDownloader)) {
 				SetHandle (
-						JNIEnv.StartCreateInstance (class_ref, id_ctor),
+						JNIEnv.StartCreateInstance (GetType (), "()V"),
 						JniHandleOwnership.TransferLocalRef);
-				JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor);
-			} finally {
+				JNIEnv.FinishCreateInstance (Handle, "()V");
+				return;
 			}
+			// The constructor ID is looked up once and cached. A zero ID means it has not been
+			// looked up yet.
+			if (id_ctor == IntPtr.Zero)
+				id_ctor = JNIEnv.GetMethodID (class_ref, "<init>", "()V");
+			SetHandle (
+					JNIEnv.StartCreateInstance (class_ref, id_ctor),
+					JniHandleOwnership.TransferLocalRef);
+			JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor);
 		}
 
 		static IntPtr id_allowCache;

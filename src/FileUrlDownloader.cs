@@ -44,24 +44,21 @@ namespace Ralvaria {
 			if (Handle != IntPtr.Zero)
 				return;
 
-			try {
-				// Subclasses create their own Java type so that Java calls reach managed
-				// overrides. Only the exact type uses the cached constructor ID.
-				if (GetType () != typeof (FileUrlDownloader)) {
-					SetHandle (
-							JNIEnv.StartCreateInstance (GetType (), "()V"),
-							JniHandleOwnership.TransferLocalRef);
-					JNIEnv.FinishCreateInstance (Handle, "()V");
-					return;
-				}
-				if (id_ctor == IntPtr.Zero)
-					id_ctor = JNIEnv.GetMethodID (class_ref, "<init>", "()V");
+			// Subclasses create their own Java type so that Java calls reach managed
+			// overrides. Only the exact type uses the cached constructor ID.
+			if (GetType () != typeof (FileUrlDownloader)) {
 				SetHandle (
-						JNIEnv.StartCreateInstance (class_ref, id_ctor),
+						JNIEnv.StartCreateInstance (GetType (), "()V"),
 						JniHandleOwnership.TransferLocalRef);
-				JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor);
-			} finally {
+				JNIEnv.FinishCreateInstance (Handle, "()V");
+				return;
 			}
+			if (id_ctor == IntPtr.Zero)
+				id_ctor = JNIEnv.GetMethodID (class_ref, "<init>", "()V");
+			SetHandle (
+					JNIEnv.StartCreateInstance (class_ref, id_ctor),
+					JniHandleOwnership.TransferLocalRef);
+			JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor);
 		}
 
 		static IntPtr id_allowCache;
